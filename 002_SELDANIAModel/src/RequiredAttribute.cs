@@ -1,0 +1,8 @@
+using System;
+
+namespace SELDANIA.Model
+{
+    class RequiredAttribute : Attribute
+    {
+    }
+}
