@@ -45,9 +45,9 @@ namespace SYRAVEX
                 ultimaConexion = ReadSetting("UltimaConexion");
 
 
-                // si la última conexión registrada tiene mes 00, se guarda la fecha de hoy
+                // si la última conexión registrada tiene mes 00, se guarda y se usa la fecha de hoy
                 if (ultimaConexion.Substring(3, 2).Equals("00"))
-                    AddUpdateAppSettings("UltimaConexion", DateTime.Today.ToString("dd/MM/yyyy"));
+                    AddUpdateAppSettings("UltimaConexion", ultimaConexion = DateTime.Today.ToString("dd/MM/yyyy"));
 
                 // preguntar si es obligatoria la actualización aunque no pueda concecatarse
                 if ((ReadSetting("ActualizacionObligatoria").Equals("true") || ReadSetting("ActualizacionObligatoria").Equals("1")) || (ultimaConexion.Equals("")))

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using IXVINIA;
 using System.Xml.Serialization;
 using SELDANIA.Model;
+using SELDANIA.Util;
 using Microsoft.Win32;
 
 namespace IXVINIA
@@ -33,24 +34,24 @@ namespace IXVINIA
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // All lookup lists are read from fixed files under C:\temp when the window loads.
-            TextReader reader = new StreamReader(@"C:\temp\Departamento.xml");
+            // All lookup lists are read from the Data folder when the window loads.
+            TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             XmlSerializer serializer = new XmlSerializer(typeof(List<Departamento>));
             var people = (List<Departamento>)serializer.Deserialize(reader);
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
             CDepartamento.ItemsSource = people;
 
-            TextReader reader2 = new StreamReader(@"C:\temp\Municipio.xml");
+            TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Municipio>));
             var people2 = (List<Municipio>)serializer2.Deserialize(reader2);
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
             CMunicipio.ItemsSource = people2;
 
-            TextReader reader3 = new StreamReader(@"C:\temp\NtrabajoPrincipal.xml");
+            TextReader reader3 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\NtrabajoPrincipal.xml");
             XmlSerializer serializer3 = new XmlSerializer(typeof(List<NtrabajoPrincipal>));
             var people3 = (List<NtrabajoPrincipal>)serializer3.Deserialize(reader3);
 
-            TextReader reader4 = new StreamReader(@"C:\temp\PlanAtencion.xml");
+            TextReader reader4 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
             XmlSerializer serializer4 = new XmlSerializer(typeof(List<PlanAtencion>));
             var people4 = (List<PlanAtencion>)serializer4.Deserialize(reader4);
 
@@ -72,7 +73,7 @@ namespace IXVINIA
             NTrabajo.DisplayMemberPath = "Descripcion";
             NTrabajo.ItemsSource = people3;
 
-            TextReader reader5 = new StreamReader(@"C:\temp\AfectacionPsicosocial.xml");
+            TextReader reader5 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionPsicosocial.xml");
             XmlSerializer serializer5 = new XmlSerializer(typeof(List<AfectacionPsicosocial>));
             var people5 = (List<AfectacionPsicosocial>)serializer5.Deserialize(reader5);
 
@@ -85,7 +86,7 @@ namespace IXVINIA
         private void NTrabajo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
 
-            TextReader reader = new StreamReader(@"C:\temp\AfectacionPsicosocial.xml");
+            TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionPsicosocial.xml");
             XmlSerializer serializer = new XmlSerializer(typeof(List<AfectacionPsicosocial>));
             var people = (List<AfectacionPsicosocial>)serializer.Deserialize(reader);
 
@@ -106,13 +107,13 @@ namespace IXVINIA
         {
             decimal Idatencion = new decimal(1);
             List<Atencion> atencion = new List<Atencion>();
-            if (!(File.Exists(@"C:\temp\Atencion.xml")))
+            if (!(File.Exists(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Atencion.xml")))
             {
                 Idatencion = 1000;
             }
             else
             {
-                TextReader reader = new StreamReader(@"C:\temp\Atencion.xml");
+                TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Atencion.xml");
                 XmlSerializer serializer = new XmlSerializer(typeof(List<Atencion>));
                 atencion = (List<Atencion>)serializer.Deserialize(reader);
                 // Ids are assigned as the highest stored IdAtencion plus one, so the list on disk
@@ -155,8 +156,8 @@ namespace IXVINIA
             if (firstNumber < 10)
                 Fecha = MesAnno + "0" + Fecha.Split('/')[0];
 
-            // The document copy goes under the working directory, not under C:\temp where the XML
-            // files live.
+            // The document copy goes under the working directory's Data\Document folder, beside the
+            // XML files.
             DireccionRelativa = DireccionRelativa + "//Data//Document//" + Fecha;
             System.IO.Directory.CreateDirectory(DireccionRelativa);
 
@@ -178,7 +179,7 @@ namespace IXVINIA
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Atencion>));
 
             // The whole file is rewritten with the previously loaded records plus the new one.
-            TextWriter textWriter = new StreamWriter(@"C:\temp\Atencion.xml");
+            TextWriter textWriter = new StreamWriter(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Atencion.xml");
             serializer2.Serialize(textWriter, atencion);
             textWriter.Close();
 
@@ -187,13 +188,13 @@ namespace IXVINIA
             decimal Idatencionaf = new decimal(1);
             List<AfectacionesAtencion> Afectacionesatencion = new List<AfectacionesAtencion>();
             AfectacionesAtencion miAfectacionesaetnecion = new AfectacionesAtencion();
-            if (!(File.Exists(@"C:\temp\AfectacionesAtencion.xml")))
+            if (!(File.Exists(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionesAtencion.xml")))
             {
                 Idatencionaf = 1000;
             }
             else
             {
-                TextReader readeraf = new StreamReader(@"C:\temp\AfectacionesAtencion.xml");
+                TextReader readeraf = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionesAtencion.xml");
                 XmlSerializer serializeraf = new XmlSerializer(typeof(List<AfectacionesAtencion>));
                 Afectacionesatencion = (List<AfectacionesAtencion>)serializeraf.Deserialize(readeraf);
                 Idatencionaf = Idatencionaf + (atencion.OrderByDescending(z => z.IdAtencion).First()).IdAtencion;
@@ -211,7 +212,7 @@ namespace IXVINIA
 
             XmlSerializer serializeraf2 = new XmlSerializer(typeof(List<AfectacionesAtencion>));
 
-            TextWriter textWriteraf = new StreamWriter(@"C:\temp\AfectacionesAtencion.xml");
+            TextWriter textWriteraf = new StreamWriter(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionesAtencion.xml");
             serializeraf2.Serialize(textWriteraf, Afectacionesatencion);
             textWriteraf.Close();
 
@@ -230,7 +231,7 @@ namespace IXVINIA
 
         private void CDepartamento_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            TextReader reader2 = new StreamReader(@"C:\temp\Municipio.xml");
+            TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Municipio>));
             var people2 = (List<Municipio>)serializer2.Deserialize(reader2);
 

@@ -1,6 +1,7 @@
 namespace IXVINIA
 {
     using SELDANIA.Model;
+    using SELDANIA.Util;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -24,8 +25,9 @@ namespace IXVINIA
         private void Button_Click(object sender, RoutedEventArgs e)
         {
 
-            TextReader reader = new StreamReader("C:\\temp\\Persona.xml");
+            TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Persona.xml");
             var per = (List<Persona>)new XmlSerializer(typeof(List<Persona>)).Deserialize(reader);
+            reader.Close();
 
             // An empty box means no filter on that field. Filled boxes must match exactly and
             // case-sensitively. For example, Cedula "123" with the rest empty returns only people
@@ -101,7 +103,7 @@ namespace IXVINIA
 
         private void CDepartamento_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            TextReader targetStream = new StreamReader("C:\\temp\\Municipio.xml");
+            TextReader targetStream = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             var lmuns = (List<Municipio>)new XmlSerializer(typeof(List<Municipio>)).Deserialize(targetStream);
             // Relies on the first added item being the newly chosen Departamento.
             decimal Ndep = ((Departamento)(e.AddedItems as System.Collections.IList)[0]).IdDepartamento;
@@ -124,19 +126,19 @@ namespace IXVINIA
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            TextReader tReader = new StreamReader("C:\\temp\\TipoIdentificacion.xml");
+            TextReader tReader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\TipoIdentificacion.xml");
             var tid = (List<TipoIdentificacion>)new XmlSerializer(typeof(List<TipoIdentificacion>)).Deserialize(tReader);
             Tidentificacion.DisplayMemberPath = "NombreTipoId";
             Tidentificacion.ItemsSource = tid;
 
 
-            TextReader dReader = new StreamReader("C:\\temp\\Departamento.xml");
+            TextReader dReader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             var cdep = (List<Departamento>)new XmlSerializer(typeof(List<Departamento>)).Deserialize(dReader);
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
             CDepartamento.ItemsSource = cdep;
 
             // Until a department is chosen, every municipality is listed.
-            TextReader targetStream = new StreamReader("C:\\temp\\Municipio.xml");
+            TextReader targetStream = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             var muns = (List<Municipio>)new XmlSerializer(typeof(List<Municipio>)).Deserialize(targetStream);
             this.CMunicipio.DisplayMemberPath = "NombreMunicipio";
             this.CMunicipio.ItemsSource = muns;

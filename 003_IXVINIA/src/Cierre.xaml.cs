@@ -6,6 +6,7 @@ using System.Windows;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 using SELDANIA.Model;
+using SELDANIA.Util;
 namespace IXVINIA
 {
     /// <summary>
@@ -30,39 +31,39 @@ namespace IXVINIA
         }
 
         /// <summary>
-        /// Fills the lookups from fixed XML files under C:\temp. Municipio stays disabled until a
+        /// Fills the lookups from the XML files in the Data folder. Municipio stays disabled until a
         /// department is chosen, which then narrows its list.
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             CMunicipio.IsEnabled = false;
-            TextReader reader = new StreamReader("C:\\temp\\Departamento.xml");
+            TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             XmlSerializer deserializer = new XmlSerializer(typeof(List<Departamento>));
             List<Departamento> departamentos = (List<Departamento>)deserializer.Deserialize(reader);
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
             CDepartamento.ItemsSource = departamentos;
             
-            TextReader reader2 = new StreamReader("C:\\temp\\Municipio.xml");
+            TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer deserializer2 = new XmlSerializer(typeof(List<Municipio>));
             List<Municipio> municipos = (List<Municipio>)deserializer2.Deserialize(reader2);
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
             CMunicipio.ItemsSource = municipos;
 
 
-            TextReader reader3 = new StreamReader("C:\\temp\\TipoCierre.xml");
+            TextReader reader3 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\TipoCierre.xml");
             XmlSerializer deserializer3 = new XmlSerializer(typeof(List<TipoCierre>));
             List<TipoCierre> cierres = (List<TipoCierre>)deserializer3.Deserialize(reader3);
             CTipoCierre.DisplayMemberPath = "NombreTipoCierre";
             CTipoCierre.ItemsSource = cierres;
 
-            TextReader reader4 = new StreamReader("C:\\temp\\PlanAtencion.xml");
+            TextReader reader4 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
             XmlSerializer deserializer4 = new XmlSerializer(typeof(List<PlanAtencion>));
             List<PlanAtencion> planes = (List<PlanAtencion>)deserializer4.Deserialize(reader4);
             // Needs exactly one plan with this IdPlan. Two matches make SingleOrDefault throw, and
             // none yields null before TipoPlan is read.
             string TipodePlan = planes.Where((z) => z.IdPlan == IPLan).SingleOrDefault().TipoPlan;
 
-            TextReader reader5 = new StreamReader("C:\\temp\\Alcance.xml");
+            TextReader reader5 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Alcance.xml");
             XmlSerializer deserializer5 = new XmlSerializer(typeof(List<Alcance>));
             List<Alcance> alcances = (List<Alcance>)deserializer5.Deserialize(reader5);
 
@@ -84,7 +85,7 @@ namespace IXVINIA
         private void CDepartamento_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             CMunicipio.IsEnabled = true;
-            TextReader reader = new StreamReader("C:\\temp\\Municipio.xml");
+            TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer deserializer = new XmlSerializer(typeof(List<Municipio>));
             List<Municipio> municipios = (List<Municipio>)deserializer.Deserialize(reader);
             decimal Ndep = ((Departamento)e.AddedItems[0]).IdDepartamento;
@@ -103,13 +104,13 @@ namespace IXVINIA
             // 1005 becomes 1006. With no file the first id is 1000.
             decimal idcierre = 1;
             List<CierrePlan> cplan = new List<CierrePlan>();
-            if (!File.Exists("C:\\temp\\CierrePlan.xml"))
+            if (!File.Exists(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlan.xml"))
             {
                 idcierre = 1000;
             }
             else
             {
-                TextReader readcpla = new StreamReader("C:\\temp\\CierrePlan.xml");
+                TextReader readcpla = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlan.xml");
                 cplan = (List<CierrePlan>)new XmlSerializer(typeof(List<CierrePlan>)).Deserialize(readcpla);
                 // First() needs at least one record in an existing file.
                 idcierre += cplan.OrderByDescending((z) => z.IdCierre).First().IdCierre;
@@ -156,32 +157,33 @@ namespace IXVINIA
             cplan.Add(reg);
             XmlSerializer serializer = new XmlSerializer(typeof(List<CierrePlan>));
             // The whole list, old records plus the new one, overwrites the file.
-            TextWriter textWriter = new StreamWriter("C:\\temp\\CierrePlan.xml");
+            TextWriter textWriter = new StreamWriter(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlan.xml");
             serializer.Serialize(textWriter, cplan);
             textWriter.Close();
 
             CierrePlanPersona regp = new CierrePlanPersona();
             List<CierrePlanPersona> cpplan = new List<CierrePlanPersona>();
-            if (!File.Exists("C:\\temp\\CierrePlanPersona.xml"))
+            decimal idcierrepersona = 1;
+            if (!File.Exists(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlanPersona.xml"))
             {
-                idcierre = 1000;
+                idcierrepersona = 1000;
             }
             else
             {
-                TextReader readcpplan = new StreamReader("C:\\temp\\CierrePlanPersona.xml");
+                TextReader readcpplan = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlanPersona.xml");
                 cpplan = (List<CierrePlanPersona>)new XmlSerializer(typeof(List<CierrePlanPersona>)).Deserialize(readcpplan);
-                idcierre += cplan.OrderByDescending((z) => z.IdCierre).First().IdCierre;
+                idcierrepersona += cpplan.OrderByDescending((z) => z.IdCierrePlanPersona).First().IdCierrePlanPersona;
                 readcpplan.Close();
             }
 
             regp.IdCierre = idcierre;
-            regp.IdCierrePlanPersona = IPLan;
+            regp.IdCierrePlanPersona = idcierrepersona;
             regp.IdPersona = IPersona;
             regp.IdUsuario = 1;
             regp.FechaRegistro = DateTime.Now;
             cpplan.Add(regp);
             XmlSerializer serializerp = new XmlSerializer(typeof(List<CierrePlanPersona>));
-            TextWriter textWriterp = new StreamWriter("C:\\temp\\CierrePlanPersona.xml");
+            TextWriter textWriterp = new StreamWriter(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlanPersona.xml");
             serializerp.Serialize(textWriterp, cpplan);
             textWriterp.Close();
 

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using SELDANIA.Model;
 using System.Linq;
-using SELDANIA.Modelnc;
 using SELDANIA.Util;
 using System.IO;
 using System.Xml;

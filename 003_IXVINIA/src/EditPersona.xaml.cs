@@ -292,7 +292,8 @@ namespace IXVINIA
 
         private void DPickerFecNac_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
-
+            if (TIdentificacion1.SelectedValue != null)
+                validarFechaNacimiento(((TipoIdentificacion)TIdentificacion1.SelectedValue).IdTipoIdentificacion);
         }
         /// <summary>
         /// Works out the age in whole years by splitting both dates on '/', which assumes

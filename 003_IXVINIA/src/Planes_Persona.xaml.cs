@@ -1,5 +1,5 @@
-using SELDANIA.DataContracts.Messages;
 using SELDANIA.Model;
+using SELDANIA.Util;
 using IXVINIA.Control;
 using System;
 using System.Collections.Generic;
@@ -152,7 +152,7 @@ namespace IXVINIA
             BCrearCierres.Visibility = Visibility.Hidden;
 
             //Listado de personas
-            TextReader readerP = new StreamReader(@"C:\temp\Persona.xml");
+            TextReader readerP = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Persona.xml");
             // Each list is read from a fixed XML file on every load. A missing file throws from
             // the StreamReader constructor and nothing here catches it.
             XmlSerializer serializerP = new XmlSerializer(typeof(List<Persona>));
@@ -161,16 +161,18 @@ namespace IXVINIA
             // Where always returns a list, empty when no person matches.
             personas = personas.Where(z => z.IdPersona == Ipersona).ToList<Persona>();
             //Listado de planes
-            TextReader readerPP = new StreamReader(@"C:\temp\PlanPersona.xml");
+            TextReader readerPP = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanPersona.xml");
             XmlSerializer serializerPP = new XmlSerializer(typeof(List<PlanPersona>));
             var planesPersona = (List<PlanPersona>)serializerPP.Deserialize(readerPP);            
+            readerPP.Close();
             // PlanPersona records link a person to plan ids. The plans themselves come from
             // PlanAtencion.xml below.
             var planes = planesPersona.Where(z => z.IdPersona == Ipersona).ToList<PlanPersona>();
             //Listado de Cierres de Atencion
-            TextReader readerPPF = new StreamReader(@"C:\temp\CierrePlan.xml");
+            TextReader readerPPF = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlan.xml");
             XmlSerializer serializerPPF = new XmlSerializer(typeof(List<CierrePlan>));
             var CierresPlan = (List<CierrePlan>)serializerPPF.Deserialize(readerPPF);
+            readerPPF.Close();
             // Filtered by IPLan at load time, usually 0.
             var CierressFinal = CierresPlan.Where(z => z.IdPlan == IPLan).ToList<CierrePlan>();
 
@@ -180,7 +182,7 @@ namespace IXVINIA
                 var cierresFinales = new List<CierrePlan>();
                 var planRelacionado = new List<PlanAtencion>();
                 //Listado de Planes Atención
-                TextReader readerPA = new StreamReader(@"C:\temp\PlanAtencion.xml");
+                TextReader readerPA = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
                 XmlSerializer serializerPA = new XmlSerializer(typeof(List<PlanAtencion>));
                 var planesAtencion = (List<PlanAtencion>)serializerPA.Deserialize(readerPA);
                 //Obtengo los planes ligados a la persona
@@ -252,7 +254,7 @@ namespace IXVINIA
             var selectedPerson = DGPlanes.SelectedItem as PlanAtencion;
             if (selectedPerson != null)
             {
-                TextReader readerPA = new StreamReader(@"C:\temp\PlanAtencion.xml");
+                TextReader readerPA = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
                 XmlSerializer serializerPA = new XmlSerializer(typeof(List<PlanAtencion>));
                 var planesAtencion = (List<PlanAtencion>)serializerPA.Deserialize(readerPA);
                 readerPA.Close();
@@ -264,9 +266,10 @@ namespace IXVINIA
                     // session and closure windows also attach to this plan.
                     IPLan = selectedPerson.IdPlan;
                     //Filtro el cierre generado en determinado plan
-                    TextReader readerPF = new StreamReader(@"C:\temp\CierrePlan.xml");
+                    TextReader readerPF = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlan.xml");
                     XmlSerializer serializerPF = new XmlSerializer(typeof(List<CierrePlan>));
                     var planCierre = (List<CierrePlan>)serializerPF.Deserialize(readerPF);
+                    readerPF.Close();
                     var cierresPersona = planCierre.Where(z => z.IdPlan == IPLan).ToList<CierrePlan>();
                     var cierreFinal = new List<CierrePlan>();
                     foreach (var item in cierresPersona)

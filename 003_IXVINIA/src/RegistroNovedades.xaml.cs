@@ -1,16 +1,10 @@
 using SELDANIA.Util;
-using SELDANIA.DataContracts.Messages;
 using SELDANIA.Model;
 using IXVINIA.Control;
-using IXVINIA.Correspondencia;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using System.Xml.Serialization;
-using System.ServiceModel;
-using IXVINIA.WCF;
-using SELDANIA.Managers;
-using IXVINIA.WCF_Lordador;
 
 namespace IXVINIA
 {

@@ -1,5 +1,4 @@
 using SELDANIA.Util;
-using SELDANIA.DataContracts.Messages;
 using SELDANIA.Model;
 using IXVINIA.Control;
 using System.Linq;

@@ -189,7 +189,6 @@ namespace IXVINIA.Control
                     existe = true;
                     GlobalData.LastWindow = i;
                 }
-                existe = false;
                 i++;
             }
             if (existe==false)

@@ -1,5 +1,8 @@
 using SELDANIA.Model;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
 
 namespace SELDANIA.Util
 {
@@ -91,5 +94,56 @@ namespace SELDANIA.Util
         /// Defaults to false until set.
         /// </summary>
         public static bool LogIn { get; set; }
+
+        /// <summary>
+        /// Llena cada lista con su archivo &lt;CurrentDirectory&gt;\&lt;DataDir&gt;\&lt;Tipo&gt;.xml (vacía si el archivo
+        /// aún no existe) y enlaza cada PlanPersona y Usuario con la Persona y el plan cargados.
+        /// </summary>
+        public static void Cargar()
+        {
+            Departamentos = Leer<Departamento>();
+            Municipios = Leer<Municipio>();
+            MotivosNoRealizacionPlan = Leer<MotivoNoRealizacionPlan>();
+            EstadoPlan = Leer<EstadoPlan>();
+            TipoIdentificacion = Leer<TipoIdentificacion>();
+            Personas = Leer<Persona>();
+            Usuarios = Leer<Usuario>();
+            Planes = Leer<PlanAtencion>();
+            PlanPersonas = Leer<PlanPersona>();
+            Operadores = Leer<Operador>();
+            CierrePlanes = Leer<CierrePlan>();
+            NtraPrincipal = Leer<NtrabajoPrincipal>();
+            Modalidades = Leer<Modalidad>();
+            Sexoes = Leer<Sexo>();
+            Generos = Leer<Genero>();
+            OSexuales = Leer<OSexual>();
+            Etnias = Leer<PEtnica>();
+            Epses = Leer<XIEps>();
+            Dircortas = Leer<Dircorta>();
+            Letrases = Leer<Letras>();
+            Pcardinal = Leer<PCardinales>();
+            Biss = Leer<Bis>();
+            Alertas = Leer<Alerta>();
+            EstadoAlertas = Leer<EstadoAlerta>();
+            TipoAlertas = Leer<TipoAlerta>();
+            Direcciones = Leer<Direccion>();
+
+            foreach (PlanPersona pp in PlanPersonas)
+            {
+                pp.Persona = Personas.SingleOrDefault(z => z.IdPersona == pp.IdPersona);
+                pp.PlanAtencion = Planes.SingleOrDefault(z => z.IdPlan == pp.IdPlan);
+            }
+            foreach (Usuario u in Usuarios)
+                u.Persona = Personas.SingleOrDefault(z => z.IdPersona == u.IdPersona);
+        }
+
+        static List<T> Leer<T>()
+        {
+            string archivo = Path.Combine(CurrentDirectory, DataDir, typeof(T).Name + ".xml");
+            if (!File.Exists(archivo))
+                return new List<T>();
+            using (TextReader reader = new StreamReader(archivo))
+                return (List<T>)new XmlSerializer(typeof(List<T>)).Deserialize(reader);
+        }
     }
 }
