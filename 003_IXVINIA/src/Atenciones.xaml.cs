@@ -1,8 +1,5 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows;
-using System.Xml.Serialization;
 using SELDANIA.Model;
 using SELDANIA.Util;
 
@@ -25,12 +22,7 @@ namespace IXVINIA
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            string archivo = GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Atencion.xml";
-            if (!File.Exists(archivo)) return;
-            TextReader reader = new StreamReader(archivo);
-            var atenciones = (List<Atencion>)new XmlSerializer(typeof(List<Atencion>)).Deserialize(reader);
-            reader.Close();
-            DGAtenciones.ItemsSource = atenciones.Where(z => z.IdPlan == IPLan).ToList();
+            DGAtenciones.ItemsSource = GlobalData.Leer<Atencion>().Where(z => z.IdPlan == IPLan).ToList();
         }
     }
 }

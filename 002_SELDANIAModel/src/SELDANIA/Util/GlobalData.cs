@@ -137,7 +137,10 @@ namespace SELDANIA.Util
                 u.Persona = Personas.SingleOrDefault(z => z.IdPersona == u.IdPersona);
         }
 
-        static List<T> Leer<T>()
+        /// <summary>
+        /// Lista guardada en &lt;CurrentDirectory&gt;\&lt;DataDir&gt;\&lt;Tipo&gt;.xml, o vacía si el archivo aún no existe.
+        /// </summary>
+        public static List<T> Leer<T>()
         {
             string archivo = Path.Combine(CurrentDirectory, DataDir, typeof(T).Name + ".xml");
             if (!File.Exists(archivo))
