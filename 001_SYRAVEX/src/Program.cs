@@ -46,11 +46,11 @@ namespace SYRAVEX
 
 
                 // si la última conexión registrada tiene mes 00, se guarda y se usa la fecha de hoy
-                if (ultimaConexion.Substring(3, 2).Equals("00"))
+                if (ultimaConexion.Length == 10 && ultimaConexion.Substring(3, 2).Equals("00"))
                     AddUpdateAppSettings("UltimaConexion", ultimaConexion = DateTime.Today.ToString("dd/MM/yyyy"));
 
                 // preguntar si es obligatoria la actualización aunque no pueda concecatarse
-                if ((ReadSetting("ActualizacionObligatoria").Equals("true") || ReadSetting("ActualizacionObligatoria").Equals("1")) || (ultimaConexion.Equals("")))
+                if ((ReadSetting("ActualizacionObligatoria").Equals("true") || ReadSetting("ActualizacionObligatoria").Equals("1")) || (ultimaConexion.Length != 10))
                 {
 
                     Console.WriteLine("Necesita conectarse a Internet para seguir usando la aplicación.");
@@ -95,11 +95,10 @@ namespace SYRAVEX
                         AddUpdateAppSettings("ActualizacionObligatoria", "1");
 
 
-                    // otorgar permisos para crear archivos en path actual
+                    // otorgar al usuario actual permisos para crear archivos en path actual
                     string directorioActual = System.IO.Directory.GetCurrentDirectory();
 
-                    CultureInfo culture = System.Globalization.CultureInfo.InstalledUICulture;
-                    String cuenta=culture.Name.Equals("en-US")? "Everyone" : "Todos";
+                    String cuenta = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 
                     AddDirectorySecurity(directorioActual, cuenta, FileSystemRights.FullControl, AccessControlType.Allow);
 
@@ -130,13 +129,20 @@ namespace SYRAVEX
                                 return;
                             }
                         }
+                        finally
+                        {
+                            webClient.Dispose();
+                        }
 
                     }
 
-                    // si la actualización fue exitosa, se actualiza la versión en el archivo de settings
+                    // si la actualización fue exitosa, se actualiza la versión en el archivo de settings y ya no queda una obligatoria pendiente
 
                     if (mensajeActualizacion.Equals(""))
+                    {
                         AddUpdateAppSettings("VersionWPF", resultado.CodVersion);
+                        AddUpdateAppSettings("ActualizacionObligatoria", "0");
+                    }
                 }
             }
 

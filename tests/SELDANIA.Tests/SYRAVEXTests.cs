@@ -126,16 +126,17 @@ namespace SELDANIA.Tests
         [InlineData(10, "0", false)]
         [InlineData(40, "0", true)]
         [InlineData(0, "1", true)]
-        [InlineData(-1, "0", false)]
-        public void SinServicio_SeguirODetenerse(int diasSinConexion, string obligatoria, bool seDetiene)
+        [InlineData(0, "0", false, "00/00/0000")]
+        [InlineData(0, "0", true, "")]
+        public void SinServicio_SeguirODetenerse(int diasSinConexion, string obligatoria, bool seDetiene, string ultimaConexion = null)
         {
-            string ultimaConexion = diasSinConexion < 0 ? "00/00/0000" : DateTime.Today.AddDays(-diasSinConexion).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            ultimaConexion = ultimaConexion ?? DateTime.Today.AddDays(-diasSinConexion).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
             var r = Ejecutar(PuertoLibre(), ultimaConexion, obligatoria);
 
             Assert.Equal(seDetiene, r.salida.Contains("Necesita conectarse a Internet"));
             Assert.Equal(0, r.codigo);
-            if (diasSinConexion < 0)
+            if (ultimaConexion == "00/00/0000")
                 Assert.Equal(Hoy, r.ajustes["UltimaConexion"]);
         }
     }
