@@ -16,7 +16,7 @@ namespace SELDANIA.Model
 
         public string TipoPlanFull {
             get {
-                return this.TipoPlan.Equals("I")?"Individual":this.TipoPlan.Equals("F")?"Familiar":this.TipoPlan.Equals("C")?"Comunitario":"Grupal";
+                return this.TipoPlan == null ? null : this.TipoPlan.Equals("I")?"Individual":this.TipoPlan.Equals("F")?"Familiar":this.TipoPlan.Equals("C")?"Comunitario":"Grupal";
             }
             set { }
         }
@@ -163,7 +163,7 @@ namespace SELDANIA.Model
         {
             get
             {
-                return GlobalData.NtraPrincipal.Where(z => z.Modalidad.Equals(this.TipoPlan.Equals("F")?"I":this.TipoPlan) && z.idNtrabajo.Equals(this.NivelTrabajo)).SingleOrDefault();
+                return GlobalData.NtraPrincipal.Where(z => z.Modalidad == (this.TipoPlan.Equals("F")?"I":this.TipoPlan) && z.idNtrabajo == this.NivelTrabajo).SingleOrDefault();
             }
             set { }
         }

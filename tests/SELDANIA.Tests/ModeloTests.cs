@@ -62,7 +62,8 @@ namespace SELDANIA.Tests
             GlobalData.NtraPrincipal = new List<NtrabajoPrincipal>
             {
                 new NtrabajoPrincipal { idNtrabajo = "1", Modalidad = "I", Descripcion = "EMOCIONAL" },
-                new NtrabajoPrincipal { idNtrabajo = "1", Modalidad = "C", Descripcion = "COMUNITARIO" }
+                new NtrabajoPrincipal { idNtrabajo = "1", Modalidad = "C", Descripcion = "COMUNITARIO" },
+                new NtrabajoPrincipal { idNtrabajo = null, Modalidad = null, Descripcion = "SIN MODALIDAD" }
             };
             // Un plan familiar usa las líneas de trabajo de la modalidad individual.
             Assert.Equal("EMOCIONAL", new PlanAtencion { TipoPlan = "F", NivelTrabajo = "1" }.Tprincipal.Descripcion);
