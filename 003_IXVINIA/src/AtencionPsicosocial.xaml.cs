@@ -38,22 +38,26 @@ namespace IXVINIA
             TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             XmlSerializer serializer = new XmlSerializer(typeof(List<Departamento>));
             var people = (List<Departamento>)serializer.Deserialize(reader);
+            reader.Close();
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
             CDepartamento.ItemsSource = people;
 
             TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Municipio>));
             var people2 = (List<Municipio>)serializer2.Deserialize(reader2);
+            reader2.Close();
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
             CMunicipio.ItemsSource = people2;
 
             TextReader reader3 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\NtrabajoPrincipal.xml");
             XmlSerializer serializer3 = new XmlSerializer(typeof(List<NtrabajoPrincipal>));
             var people3 = (List<NtrabajoPrincipal>)serializer3.Deserialize(reader3);
+            reader3.Close();
 
             TextReader reader4 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
             XmlSerializer serializer4 = new XmlSerializer(typeof(List<PlanAtencion>));
             var people4 = (List<PlanAtencion>)serializer4.Deserialize(reader4);
+            reader4.Close();
 
             // The plan type comes from the PlanAtencion record whose IdPlan matches the plan
             // passed to the constructor. SingleOrDefault throws if two records match.
@@ -76,6 +80,7 @@ namespace IXVINIA
             TextReader reader5 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionPsicosocial.xml");
             XmlSerializer serializer5 = new XmlSerializer(typeof(List<AfectacionPsicosocial>));
             var people5 = (List<AfectacionPsicosocial>)serializer5.Deserialize(reader5);
+            reader5.Close();
 
             CTemas.DisplayMemberPath = "Descripcion";
             // Until a work level is chosen, every topic is listed unfiltered.
@@ -89,6 +94,7 @@ namespace IXVINIA
             TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionPsicosocial.xml");
             XmlSerializer serializer = new XmlSerializer(typeof(List<AfectacionPsicosocial>));
             var people = (List<AfectacionPsicosocial>)serializer.Deserialize(reader);
+            reader.Close();
 
 
             // Only the newly added item is read, so this assumes each selection change adds one.
@@ -151,10 +157,11 @@ namespace IXVINIA
             Fecha = Fecha.Split('/')[0];
             MesAnno = MesAnno.Split(' ')[0];
             decimal firstNumber = Convert.ToDecimal(Fecha);
-            // For a leading number below 10, the folder name becomes year + "0" + number, so "5"
-            // in 2024 gives "202405".
+            // The folder name is the year and the leading number in two digits, so "5" in 2024
+            // gives "202405" and "12" gives "202412".
             if (firstNumber < 10)
-                Fecha = MesAnno + "0" + Fecha.Split('/')[0];
+                Fecha = "0" + Fecha;
+            Fecha = MesAnno + Fecha;
 
             // The document copy goes under the working directory's Data\Document folder, beside the
             // XML files.
@@ -172,7 +179,7 @@ namespace IXVINIA
             // When it throws, nothing has been written to Atencion.xml yet.
             File.Copy(TNombreDoc.Text, DireccionRelativa + "/" + Fichero);
             miatencion.NombreDocumento = NombreArchundo;
-            miatencion.RutaDocumento = MesAnno + "/" + Fichero;
+            miatencion.RutaDocumento = Fecha + "/" + Fichero;
 
             atencion.Add(miatencion);
             
@@ -224,9 +231,9 @@ namespace IXVINIA
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
             OpenFileDialog openFiledto = new OpenFileDialog();
-            openFiledto.ShowDialog();
-            // If the dialog is cancelled, FileName is empty and the document box is cleared.
-            TNombreDoc.Text = openFiledto.FileName;
+            // If the dialog is cancelled, the document box keeps what it had.
+            if (openFiledto.ShowDialog() == true)
+                TNombreDoc.Text = openFiledto.FileName;
         }
 
         private void CDepartamento_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -234,6 +241,7 @@ namespace IXVINIA
             TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Municipio>));
             var people2 = (List<Municipio>)serializer2.Deserialize(reader2);
+            reader2.Close();
 
        
 

@@ -105,6 +105,7 @@ namespace IXVINIA
         {
             TextReader targetStream = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             var lmuns = (List<Municipio>)new XmlSerializer(typeof(List<Municipio>)).Deserialize(targetStream);
+            targetStream.Close();
             // Relies on the first added item being the newly chosen Departamento.
             decimal Ndep = ((Departamento)(e.AddedItems as System.Collections.IList)[0]).IdDepartamento;
             // Narrows the full municipality list to the selected department's entries.
@@ -128,18 +129,21 @@ namespace IXVINIA
         {
             TextReader tReader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\TipoIdentificacion.xml");
             var tid = (List<TipoIdentificacion>)new XmlSerializer(typeof(List<TipoIdentificacion>)).Deserialize(tReader);
+            tReader.Close();
             Tidentificacion.DisplayMemberPath = "NombreTipoId";
             Tidentificacion.ItemsSource = tid;
 
 
             TextReader dReader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             var cdep = (List<Departamento>)new XmlSerializer(typeof(List<Departamento>)).Deserialize(dReader);
+            dReader.Close();
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
             CDepartamento.ItemsSource = cdep;
 
             // Until a department is chosen, every municipality is listed.
             TextReader targetStream = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             var muns = (List<Municipio>)new XmlSerializer(typeof(List<Municipio>)).Deserialize(targetStream);
+            targetStream.Close();
             this.CMunicipio.DisplayMemberPath = "NombreMunicipio";
             this.CMunicipio.ItemsSource = muns;
 

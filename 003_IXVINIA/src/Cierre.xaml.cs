@@ -26,8 +26,8 @@ namespace IXVINIA
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.ShowDialog();
-            TNsoporte.Text = dialog.FileName;
+            if (dialog.ShowDialog() == true)
+                TNsoporte.Text = dialog.FileName;
         }
 
         /// <summary>
@@ -40,12 +40,14 @@ namespace IXVINIA
             TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             XmlSerializer deserializer = new XmlSerializer(typeof(List<Departamento>));
             List<Departamento> departamentos = (List<Departamento>)deserializer.Deserialize(reader);
+            reader.Close();
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
             CDepartamento.ItemsSource = departamentos;
             
             TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer deserializer2 = new XmlSerializer(typeof(List<Municipio>));
             List<Municipio> municipos = (List<Municipio>)deserializer2.Deserialize(reader2);
+            reader2.Close();
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
             CMunicipio.ItemsSource = municipos;
 
@@ -53,12 +55,14 @@ namespace IXVINIA
             TextReader reader3 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\TipoCierre.xml");
             XmlSerializer deserializer3 = new XmlSerializer(typeof(List<TipoCierre>));
             List<TipoCierre> cierres = (List<TipoCierre>)deserializer3.Deserialize(reader3);
+            reader3.Close();
             CTipoCierre.DisplayMemberPath = "NombreTipoCierre";
             CTipoCierre.ItemsSource = cierres;
 
             TextReader reader4 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
             XmlSerializer deserializer4 = new XmlSerializer(typeof(List<PlanAtencion>));
             List<PlanAtencion> planes = (List<PlanAtencion>)deserializer4.Deserialize(reader4);
+            reader4.Close();
             // Needs exactly one plan with this IdPlan. Two matches make SingleOrDefault throw, and
             // none yields null before TipoPlan is read.
             string TipodePlan = planes.Where((z) => z.IdPlan == IPLan).SingleOrDefault().TipoPlan;
@@ -66,6 +70,7 @@ namespace IXVINIA
             TextReader reader5 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Alcance.xml");
             XmlSerializer deserializer5 = new XmlSerializer(typeof(List<Alcance>));
             List<Alcance> alcances = (List<Alcance>)deserializer5.Deserialize(reader5);
+            reader5.Close();
 
             // Only scopes whose Tipo equals the plan's TipoPlan are offered. Both summary boxes
             // share this one filtered list.
@@ -88,6 +93,7 @@ namespace IXVINIA
             TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer deserializer = new XmlSerializer(typeof(List<Municipio>));
             List<Municipio> municipios = (List<Municipio>)deserializer.Deserialize(reader);
+            reader.Close();
             decimal Ndep = ((Departamento)e.AddedItems[0]).IdDepartamento;
             List<Municipio> municipalities = municipios.Where((z) => z.IdDepartamento == Ndep).ToList();
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
@@ -142,8 +148,9 @@ namespace IXVINIA
             date = arra2[0];
             if (Convert.ToDecimal(arra[0]) < 10)
             {
-                arra[0] = date + "0" + arra[0];
+                arra[0] = "0" + arra[0];
             }
+            arra[0] = date + arra[0];
             direct = direct + "//Data//Document//" + arra[0];
             Directory.CreateDirectory(direct);
             // The copy is stored under the first 30 characters of a new GUID string. The user's
@@ -153,7 +160,7 @@ namespace IXVINIA
             // CierrePlan.xml is still unwritten.
             System.IO.File.Copy(TNsoporte.Text, direct + "/"+newname);
             reg.NombreDocumento = name;
-            reg.RutaDocumento = date + "/" + newname;
+            reg.RutaDocumento = arra[0] + "/" + newname;
             cplan.Add(reg);
             XmlSerializer serializer = new XmlSerializer(typeof(List<CierrePlan>));
             // The whole list, old records plus the new one, overwrites the file.

@@ -54,12 +54,12 @@ namespace IXVINIA
             }
             if (NIdentificacion1.Text == null || NIdentificacion1.Text == "")
             {
-                msg = msg + " Numero de indentificación,"; ban = false;
                 // When the form was opened for a plan (IPLan not zero) an empty identification
-                // number is accepted, which lets a person without a document be added to a plan;
-                // the label still stays in msg but is not shown because ban is true.
-                if (IPLan != 0)
-                    ban = true;
+                // number is accepted, which lets a person without a document be added to a plan.
+                if (IPLan == 0)
+                {
+                    msg = msg + " Numero de indentificación,"; ban = false;
+                }
             }
             if (PNombre1.Text == null || PNombre1.Text == "")
             {
@@ -149,9 +149,8 @@ namespace IXVINIA
                 // RegimenSalud is stored as the string "1" or "0" from the insurance checkbox.
                 p.RegimenSalud = Convert.ToString(Afiliado_salud.IsChecked.Value.Equals(true) ? 1 : 0);
 
-                // The EPS is only saved when the combo shows text, so an unchecked insurance box
-                // with a hidden but filled combo still records an EPS.
-                if (EPS.Text == null || EPS.Text == "")
+                // The EPS is only saved when the insurance box is checked and the combo shows text.
+                if (Afiliado_salud.IsChecked != true || EPS.Text == null || EPS.Text == "")
                     p.IdEPS = null;
                 else p.IdEPS = ((XIEps)EPS.SelectedValue).IdEPS;
 
@@ -273,9 +272,8 @@ namespace IXVINIA
                     {
                         Tipoalerta = 3;
                     }
-                    // The plan must have exactly one member with Principal 1, otherwise this
-                    // throws.
-                    decimal idRepresentante = GlobalData.PlanPersonas.SingleOrDefault(z => z.IdPlan == pp.IdPlan && z.Principal == 1).IdPersona;
+                    // With no member with Principal 1 no alert matches; with two this throws.
+                    decimal? idRepresentante = GlobalData.PlanPersonas.SingleOrDefault(z => z.IdPlan == pp.IdPlan && z.Principal == 1)?.IdPersona;
                     /*Actualizo alerta para avisar que se agregaron nuevas personas al plan*/
                     Alerta alerta = GlobalData.Alertas.SingleOrDefault(z => z.IdPersona == idRepresentante && z.IdTipoAlerta == Tipoalerta && z.IdEstadoAlerta == 1 && z.UrlResolverProblema.Equals(urlPlan));
                     // The count already includes the person just added to GlobalData.PlanPersonas.
@@ -508,13 +506,12 @@ namespace IXVINIA
 
         private void validarFechaNacimiento(string TipoId)
         {
-            // Today's date and the picker text are both split on '/' and read as day/month/year,
-            // so this only works under a culture that formats short dates that way.
-            string fechahoy = Convert.ToString(DateTime.Today);
+            // Today's date and the chosen date are both written as day/month/year and split on '/'.
+            string fechahoy = DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             fechahoy = fechahoy.Split(' ')[0];
             decimal edad, diferenciaM, diferenciaD;
 
-            var fnaci = DPickerFecNac.Text;
+            var fnaci = DPickerFecNac.SelectedDate == null ? "" : DPickerFecNac.SelectedDate.Value.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             if (fnaci != "")
             {
@@ -589,18 +586,21 @@ namespace IXVINIA
         {
             if (IPLan != 0)
             {
-                decimal idpersona = GlobalData.PlanPersonas.SingleOrDefault(z => z.IdPlan == IPLan && z.Principal == 1).IdPersona;
+                decimal? idpersona = GlobalData.PlanPersonas.SingleOrDefault(z => z.IdPlan == IPLan && z.Principal == 1)?.IdPersona;
                 Persona p = GlobalData.Personas.SingleOrDefault(z => z.IdPersona == idpersona);
-                TDireccion.Text = p.Direccion;
-                Telefono.Text = p.Telefono;
+                if (p != null)
+                {
+                    TDireccion.Text = p.Direccion;
+                    Telefono.Text = p.Telefono;
+                }
             }
         }
 
         private void NIdentificacion1_LostFocus(object sender, RoutedEventArgs e)
         {
-            // SingleOrDefault throws if two stored people share this number, and a stored null
-            // NumeroIdentidad would throw on Equals.
-            Persona per = GlobalData.Personas.SingleOrDefault(z => z.NumeroIdentidad.Equals(NIdentificacion1.Text));
+            // An empty number is not looked up, since people without a document are stored with
+            // it empty. A stored null NumeroIdentidad would throw on Equals.
+            Persona per = NIdentificacion1.Text == "" ? null : GlobalData.Personas.FirstOrDefault(z => z.NumeroIdentidad.Equals(NIdentificacion1.Text));
             if (per != null)
             {
                 MessageBox.Show(per.NombreCompleto + "identificado con " + per.IdTipoIdentificacion + " " + per.NumeroIdentidad

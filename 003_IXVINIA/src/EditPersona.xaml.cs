@@ -96,9 +96,8 @@ namespace IXVINIA
             Genero.SelectedIndex = Convert.ToInt32(p.IdGenero-1);
             Ori_sexual.SelectedIndex = p.OrientacionSexual.Equals("H") ? 0 : p.OrientacionSexual.Equals("O") ? 1 : p.OrientacionSexual.Equals("B") ? 2 : 3;
 
-            // When IdEtnia is null, null minus 1 stays null. Convert.ToInt32 then gives 0, so the
-            // first ethnicity is selected.
-            P_etnica.SelectedIndex = Convert.ToInt32((p.IdEtnia != null ? p.IdEtnia : null)-1);
+            // When IdEtnia is null, no ethnicity is selected.
+            P_etnica.SelectedIndex = p.IdEtnia != null ? Convert.ToInt32(p.IdEtnia - 1) : -1;
             Discapacidad.IsChecked=p.Discapacidad==1;
 
             //Fecha y Lugar de Nacimiento
@@ -256,8 +255,8 @@ namespace IXVINIA
 
                 //Informacion de salud
                 p.RegimenSalud = Convert.ToString(Afiliado_salud.IsChecked.Value.Equals(true) ? 1 : 0);
-                // EPS Text is empty when no EPS is selected, and IdEPS is then stored as null.
-                if (EPS.Text == null || EPS.Text == "")
+                // IdEPS is stored as null when the insurance box is unchecked or no EPS is selected.
+                if (Afiliado_salud.IsChecked != true || EPS.Text == null || EPS.Text == "")
                     p.IdEPS = null;
                 else
                     p.IdEPS = ((XIEps)EPS.SelectedValue).IdEPS;
@@ -303,14 +302,14 @@ namespace IXVINIA
         /// </summary>
         private void validarFechaNacimiento(string TipoId)
         {
-            string fechadia = Convert.ToString(DateTime.Today);
-            fechadia = fechadia.Split(' ')[0];
+            string fechadia = DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            string fnacimiento = DPickerFecNac.SelectedDate == null ? "" : DPickerFecNac.SelectedDate.Value.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             decimal Antiguedad, mes, dia;
-            if (DPickerFecNac.Text != "")
+            if (fnacimiento != "")
             {
-                Antiguedad = Convert.ToDecimal(fechadia.Split('/')[2]) - Convert.ToDecimal(DPickerFecNac.Text.Split('/')[2]);
-                mes = Convert.ToDecimal(fechadia.Split('/')[1]) - Convert.ToDecimal(DPickerFecNac.Text.Split('/')[1]);
-                dia = Convert.ToDecimal(fechadia.Split('/')[0]) - Convert.ToDecimal(DPickerFecNac.Text.Split('/')[0]);
+                Antiguedad = Convert.ToDecimal(fechadia.Split('/')[2]) - Convert.ToDecimal(fnacimiento.Split('/')[2]);
+                mes = Convert.ToDecimal(fechadia.Split('/')[1]) - Convert.ToDecimal(fnacimiento.Split('/')[1]);
+                dia = Convert.ToDecimal(fechadia.Split('/')[0]) - Convert.ToDecimal(fnacimiento.Split('/')[0]);
 
                 if (mes < 0)
                     Antiguedad--;

@@ -177,7 +177,7 @@ namespace IXVINIA
             var CierressFinal = CierresPlan.Where(z => z.IdPlan == IPLan).ToList<CierrePlan>();
 
             //Si la Persona posee un plan Mostrar en el datagrid            
-            if (planes != null)
+            if (planes.Count > 0)
             {
                 var cierresFinales = new List<CierrePlan>();
                 var planRelacionado = new List<PlanAtencion>();
@@ -185,6 +185,7 @@ namespace IXVINIA
                 TextReader readerPA = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
                 XmlSerializer serializerPA = new XmlSerializer(typeof(List<PlanAtencion>));
                 var planesAtencion = (List<PlanAtencion>)serializerPA.Deserialize(readerPA);
+                readerPA.Close();
                 //Obtengo los planes ligados a la persona
                 foreach (var item in planes)
                 {
@@ -200,7 +201,7 @@ namespace IXVINIA
                 //Obtener cierres
                 foreach (var item in CierressFinal)
                 {
-                    CierrePlan cierre = CierresPlan.Where(z => z.IdPlan == item.IdPlan).SingleOrDefault();
+                    CierrePlan cierre = CierresPlan.Where(z => z.IdCierre == item.IdCierre).SingleOrDefault();
                     if (cierre != null)
                         cierresFinales.Add(cierre);
                 }
@@ -213,7 +214,7 @@ namespace IXVINIA
                 LAperturaAtencion.Visibility = Visibility.Hidden;
             }
             //Si existe una persona para cargar mostrar datos en el datagrid, sino mostrar mensaje
-            if (personas != null)
+            if (personas.Count > 0)
             {
                 // Setting ItemsSource triggers OnAutoGeneratingColumn for each property.
                 Inf_Persona.ItemsSource = personas;
@@ -274,8 +275,7 @@ namespace IXVINIA
                     var cierreFinal = new List<CierrePlan>();
                     foreach (var item in cierresPersona)
                     {
-                        // Throws if more than one closure shares this IdPlan.
-                        CierrePlan cierre = planCierre.Where(z => z.IdPlan == item.IdPlan).SingleOrDefault();
+                        CierrePlan cierre = planCierre.Where(z => z.IdCierre == item.IdCierre).SingleOrDefault();
                         if (cierre != null)
                             cierreFinal.Add(cierre);
                     }

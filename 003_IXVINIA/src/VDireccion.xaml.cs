@@ -71,8 +71,7 @@ namespace IXVINIA
 
         /// <summary>
         /// Rebuilds the preview from scratch on every call, so controls can change in any order. It
-        /// reads only the current controls; complements kept in agregarDir reach the preview only
-        /// through Button_Click_1.
+        /// reads the current controls and the complements already added in agregarDir.
         /// </summary>
         private void dirComplemento()
         {
@@ -109,7 +108,7 @@ namespace IXVINIA
             var direccion = (CDireccion.SelectedValue != null) ? ((Direccion)CDireccion.SelectedValue).Abreviatura : "";
             // CDireccion and Tdireccion4 have no change handler, so this part of the preview
             // updates only when another control changes.
-            TDireccion.Text = TDireccion.Text + " " + direccion;
+            TDireccion.Text = TDireccion.Text + agregarDir + " " + direccion;
 
             TDireccion.Text = TDireccion.Text + " " + Tdireccion4.Text;
 
@@ -160,7 +159,7 @@ namespace IXVINIA
 
             if (CLetras1.Text != "") TDireccion.Text = TDireccion.Text + " " + CLetras1.Text; else TDireccion.Text = TDireccion.Text + CLetras1.Text;
 
-            if (CBis.Text != "") TDireccion.Text = TDireccion.Text + " " + CBis.Text; else TDireccion.Text = TDireccion.Text + " " + CBis.Text;
+            if (CBis.Text != "") TDireccion.Text = TDireccion.Text + " " + CBis.Text; else TDireccion.Text = TDireccion.Text + CBis.Text;
 
             if (CLetras2.Text != "") TDireccion.Text = TDireccion.Text + " " + CLetras2.Text; else TDireccion.Text = TDireccion.Text + CLetras2.Text;
 

@@ -196,9 +196,8 @@ namespace IXVINIA.Control
             Persona selectedPerson = DGPersona.SelectedItem as Persona;
 
             // Rows whose person id is 0 are ignored. The double-click also does nothing if the
-            // selected row is not a Persona, and a null check on the cast is needed to keep that
-            // true.
-            if (selectedPerson.IdPersona != 0)
+            // selected row is not a Persona.
+            if (selectedPerson != null && selectedPerson.IdPersona != 0)
             {
                 var personaLst =
                GlobalData
@@ -221,7 +220,7 @@ namespace IXVINIA.Control
 
                         // en caso de seleccionar yes
 
-                        decimal NewId = GlobalData.PlanPersonas.OrderByDescending(z => z.IdPlanPersona).First().IdPlanPersona + 1;
+                        decimal NewId = (GlobalData.PlanPersonas.OrderByDescending(z => z.IdPlanPersona).FirstOrDefault()?.IdPlanPersona ?? 0) + 1;
 
                         PlanPersona pp1 = new PlanPersona();
                         pp1.IdPersona = selectedPerson.IdPersona;
@@ -269,9 +268,9 @@ namespace IXVINIA.Control
 
                         // Single lookup of the plan's principal member, the one with Principal ==
                         // 1. The alert belongs to that person and not to the person being linked.
-                        // With no principal the result is null and reading IdPersona throws; with
-                        // two principals SingleOrDefault throws.
-                        decimal idRepresentante = GlobalData.PlanPersonas.SingleOrDefault(z => z.IdPlan == pp1.IdPlan && z.Principal == 1).IdPersona;
+                        // With no principal no alert matches; with two principals SingleOrDefault
+                        // throws.
+                        decimal? idRepresentante = GlobalData.PlanPersonas.SingleOrDefault(z => z.IdPlan == pp1.IdPlan && z.Principal == 1)?.IdPersona;
 
                         // Only an open alert (state 1) for this exact plan is matched. The plan is
                         // identified by its resolution URL, so urlPlan must keep the same format

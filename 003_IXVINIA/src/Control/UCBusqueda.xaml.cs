@@ -257,11 +257,14 @@ namespace IXVINIA.Control
             SNombr.Text = "";
             PApellido.Text = "";
             SApellido.Text = "";
-            // Clearing Text alone leaves the selections in place, so the ItemsSource assignments
-            // below reset the combos.
+            // Clearing Text or giving the same list again leaves the selections in place, so
+            // they are reset here.
             CDepartamento.Text = "";
             CMunicipio.Text = "";
 			CTipoPlan.Text = "";
+            Tidentificacion.SelectedIndex = -1;
+            CDepartamento.SelectedIndex = -1;
+            CTipoPlan.SelectedIndex = -1;
 			
 			Tidentificacion.DisplayMemberPath = "NombreTipoId";
             Tidentificacion.ItemsSource = GlobalData.TipoIdentificacion;
