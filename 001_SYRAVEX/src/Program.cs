@@ -7,7 +7,6 @@ using SELDANIA.Model;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Security.AccessControl;
-using System.Globalization;
 
 
 

@@ -508,7 +508,6 @@ namespace IXVINIA
         {
             // Today's date and the chosen date are both written as day/month/year and split on '/'.
             string fechahoy = DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
-            fechahoy = fechahoy.Split(' ')[0];
             decimal edad, diferenciaM, diferenciaD;
 
             var fnaci = DPickerFecNac.SelectedDate == null ? "" : DPickerFecNac.SelectedDate.Value.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
