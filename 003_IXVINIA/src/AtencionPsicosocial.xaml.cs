@@ -204,7 +204,7 @@ namespace IXVINIA
                 TextReader readeraf = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionesAtencion.xml");
                 XmlSerializer serializeraf = new XmlSerializer(typeof(List<AfectacionesAtencion>));
                 Afectacionesatencion = (List<AfectacionesAtencion>)serializeraf.Deserialize(readeraf);
-                Idatencionaf = Idatencionaf + (atencion.OrderByDescending(z => z.IdAtencion).First()).IdAtencion;
+                Idatencionaf = Idatencionaf + (Afectacionesatencion.OrderByDescending(z => z.IdAfectacionAte).First()).IdAfectacionAte;
                 readeraf.Close();
             }
 
