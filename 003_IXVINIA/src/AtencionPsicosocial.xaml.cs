@@ -37,54 +37,54 @@ namespace IXVINIA
             // All lookup lists are read from the Data folder when the window loads.
             TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Departamento.xml");
             XmlSerializer serializer = new XmlSerializer(typeof(List<Departamento>));
-            var people = (List<Departamento>)serializer.Deserialize(reader);
+            var departamentos = (List<Departamento>)serializer.Deserialize(reader);
             reader.Close();
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
-            CDepartamento.ItemsSource = people;
+            CDepartamento.ItemsSource = departamentos;
 
             TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Municipio>));
-            var people2 = (List<Municipio>)serializer2.Deserialize(reader2);
+            var municipios = (List<Municipio>)serializer2.Deserialize(reader2);
             reader2.Close();
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
-            CMunicipio.ItemsSource = people2;
+            CMunicipio.ItemsSource = municipios;
 
             TextReader reader3 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\NtrabajoPrincipal.xml");
             XmlSerializer serializer3 = new XmlSerializer(typeof(List<NtrabajoPrincipal>));
-            var people3 = (List<NtrabajoPrincipal>)serializer3.Deserialize(reader3);
+            var nivelesTrabajo = (List<NtrabajoPrincipal>)serializer3.Deserialize(reader3);
             reader3.Close();
 
             TextReader reader4 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
             XmlSerializer serializer4 = new XmlSerializer(typeof(List<PlanAtencion>));
-            var people4 = (List<PlanAtencion>)serializer4.Deserialize(reader4);
+            var planes = (List<PlanAtencion>)serializer4.Deserialize(reader4);
             reader4.Close();
 
             // The plan type comes from the PlanAtencion record whose IdPlan matches the plan
             // passed to the constructor. SingleOrDefault throws if two records match.
-            TipodePlan = (people4.Where(z => z.IdPlan == this.IPlan).SingleOrDefault().TipoPlan);
+            TipodePlan = (planes.Where(z => z.IdPlan == this.IPlan).SingleOrDefault().TipoPlan);
 
-            string TipodePlanPru;
+            string modalidad;
             // Plans of type "F" use the work levels of modality "I". All other types use their own
             // modality.
             if (TipodePlan.Equals("F"))
-                TipodePlanPru = "I";
+                modalidad = "I";
             else
-                TipodePlanPru = TipodePlan;
+                modalidad = TipodePlan;
 
             
-            people3 = people3.Where(z => z.Modalidad.Equals(TipodePlanPru)).ToList();
+            nivelesTrabajo = nivelesTrabajo.Where(z => z.Modalidad.Equals(modalidad)).ToList();
 
             NTrabajo.DisplayMemberPath = "Descripcion";
-            NTrabajo.ItemsSource = people3;
+            NTrabajo.ItemsSource = nivelesTrabajo;
 
             TextReader reader5 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionPsicosocial.xml");
             XmlSerializer serializer5 = new XmlSerializer(typeof(List<AfectacionPsicosocial>));
-            var people5 = (List<AfectacionPsicosocial>)serializer5.Deserialize(reader5);
+            var afectaciones = (List<AfectacionPsicosocial>)serializer5.Deserialize(reader5);
             reader5.Close();
 
             CTemas.DisplayMemberPath = "Descripcion";
             // Until a work level is chosen, every topic is listed unfiltered.
-            CTemas.ItemsSource = people5;
+            CTemas.ItemsSource = afectaciones;
 
         }
 
@@ -93,19 +93,19 @@ namespace IXVINIA
 
             TextReader reader = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionPsicosocial.xml");
             XmlSerializer serializer = new XmlSerializer(typeof(List<AfectacionPsicosocial>));
-            var people = (List<AfectacionPsicosocial>)serializer.Deserialize(reader);
+            var afectaciones = (List<AfectacionPsicosocial>)serializer.Deserialize(reader);
             reader.Close();
 
 
             // Only the newly added item is read, so this assumes each selection change adds one.
-            string Ndep = ((NtrabajoPrincipal)e.AddedItems[0]).idNtrabajo;
+            string idNtrabajo = ((NtrabajoPrincipal)e.AddedItems[0]).idNtrabajo;
             // Topics are filtered by the plan type as stored, without the "F" to "I" mapping, and
             // then by the chosen work level.
-            people = people.Where(z => z.Tipo.Equals(TipodePlan)).ToList();
-            people = people.Where(z => z.Tema.Equals(Ndep)).ToList();
+            afectaciones = afectaciones.Where(z => z.Tipo.Equals(TipodePlan)).ToList();
+            afectaciones = afectaciones.Where(z => z.Tema.Equals(idNtrabajo)).ToList();
 
             CTemas.DisplayMemberPath = "Descripcion";
-            CTemas.ItemsSource = people;
+            CTemas.ItemsSource = afectaciones;
 
         }
 
@@ -142,7 +142,7 @@ namespace IXVINIA
             miatencion.Temas = ((AfectacionPsicosocial)CTemas.SelectedValue).IdAfectacion;
             miatencion.ObsSaludPsicosocial = TObservacion.Text;
 
-            string NombreArchundo = System.IO.Path.GetFileName(TNombreDoc.Text);
+            string NombreArchivo = System.IO.Path.GetFileName(TNombreDoc.Text);
 
             string DireccionRelativa = System.Environment.CurrentDirectory;
 
@@ -178,7 +178,7 @@ namespace IXVINIA
             // File.Copy throws if the source path is empty or missing, or if the target exists.
             // When it throws, nothing has been written to Atencion.xml yet.
             File.Copy(TNombreDoc.Text, DireccionRelativa + "/" + Fichero);
-            miatencion.NombreDocumento = NombreArchundo;
+            miatencion.NombreDocumento = NombreArchivo;
             miatencion.RutaDocumento = Fecha + "/" + Fichero;
 
             atencion.Add(miatencion);
@@ -194,7 +194,7 @@ namespace IXVINIA
             //AfectacionAtencion
             decimal Idatencionaf = new decimal(1);
             List<AfectacionesAtencion> Afectacionesatencion = new List<AfectacionesAtencion>();
-            AfectacionesAtencion miAfectacionesaetnecion = new AfectacionesAtencion();
+            AfectacionesAtencion miAfectacionesAtencion = new AfectacionesAtencion();
             if (!(File.Exists(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\AfectacionesAtencion.xml")))
             {
                 Idatencionaf = 1000;
@@ -208,14 +208,14 @@ namespace IXVINIA
                 readeraf.Close();
             }
 
-            miAfectacionesaetnecion.IdAfectacionAte = Idatencionaf;
-            miAfectacionesaetnecion.IdAtencion = miatencion.IdAtencion;
+            miAfectacionesAtencion.IdAfectacionAte = Idatencionaf;
+            miAfectacionesAtencion.IdAtencion = miatencion.IdAtencion;
             // The user id is always recorded as 1.
-            miAfectacionesaetnecion.IdUsuario = new decimal(1);
+            miAfectacionesAtencion.IdUsuario = new decimal(1);
             // The link row points to the new attention and to the chosen topic's IdAfectacion.
-            miAfectacionesaetnecion.IdAfectacion = Convert.ToDecimal(miatencion.Temas);
+            miAfectacionesAtencion.IdAfectacion = Convert.ToDecimal(miatencion.Temas);
 
-            Afectacionesatencion.Add(miAfectacionesaetnecion);
+            Afectacionesatencion.Add(miAfectacionesAtencion);
 
             XmlSerializer serializeraf2 = new XmlSerializer(typeof(List<AfectacionesAtencion>));
 
@@ -240,7 +240,7 @@ namespace IXVINIA
         {
             TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer serializer2 = new XmlSerializer(typeof(List<Municipio>));
-            var people2 = (List<Municipio>)serializer2.Deserialize(reader2);
+            var municipios = (List<Municipio>)serializer2.Deserialize(reader2);
             reader2.Close();
 
        
@@ -249,10 +249,10 @@ namespace IXVINIA
             // time.
             decimal Ndep = ((Departamento)e.AddedItems[0]).IdDepartamento;
 
-            people2 = people2.Where(z => z.IdDepartamento == Ndep).ToList();
+            municipios = municipios.Where(z => z.IdDepartamento == Ndep).ToList();
 
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
-            CMunicipio.ItemsSource = people2;
+            CMunicipio.ItemsSource = municipios;
         }
     }
 }

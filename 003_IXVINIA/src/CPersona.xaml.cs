@@ -32,7 +32,7 @@ namespace IXVINIA
         private void Button_Click(object sender, RoutedEventArgs e)
         {
 
-            decimal tipoPersona = 1;
+            decimal idPersona = 1;
             bool ban = true;
 
             List<Persona> ListaPer = GlobalData.Personas;
@@ -40,13 +40,13 @@ namespace IXVINIA
             // The new id is one more than the largest existing IdPersona; First() throws if
             // GlobalData.Personas is empty, so at least one person must already be loaded.
             // Example: highest id 1042 gives 1043.
-            tipoPersona += ListaPer.OrderByDescending(z => z.IdPersona).First().IdPersona;
+            idPersona += ListaPer.OrderByDescending(z => z.IdPersona).First().IdPersona;
 
             var ci = System.Globalization.CultureInfo.InvariantCulture;
 
             Persona p = new Persona();
             string msg = "";
-            p.IdPersona = tipoPersona;
+            p.IdPersona = idPersona;
 
             if (TIdentificacion1.Text == null || TIdentificacion1.Text == "")
             {
@@ -161,8 +161,8 @@ namespace IXVINIA
 
                 var filepath = System.Environment.CurrentDirectory;
 
-                List<Persona> tt = new List<Persona>();
-                tt.Add(p);
+                List<Persona> listaTemp = new List<Persona>();
+                listaTemp.Add(p);
 
                 // Temp.xml holds only the newly created person, while Persona.xml below is
                 // rewritten with the whole list.
@@ -174,7 +174,7 @@ namespace IXVINIA
 
                 try
                 {
-                    serializer.Serialize(writer, tt);
+                    serializer.Serialize(writer, listaTemp);
                 }
 
                 catch (Exception)
@@ -259,12 +259,12 @@ namespace IXVINIA
                     serializer4.Serialize(writer4, GlobalData.PlanPersonas);
                     writer4.Close();
                     MessageBoxResult result2 = System.Windows.MessageBox.Show("Persona agregada al plan con éxito. ", " Mensaje Informativo");
-                    string tt1 = GlobalData.Planes.SingleOrDefault(z => z.IdPlan == IPLan).TipoPlan;
+                    string tipoPlan = GlobalData.Planes.SingleOrDefault(z => z.IdPlan == IPLan).TipoPlan;
 
                     string urlPlan = "/Persona/PersonaPlan/" + IPLan;
                     decimal Tipoalerta;
                     // Plan type "F" maps to alert type 2 and any other type to alert type 3.
-                    if (tt1.Equals("F"))
+                    if (tipoPlan.Equals("F"))
                     {
                         Tipoalerta = 2;
                     }
@@ -285,11 +285,11 @@ namespace IXVINIA
                         // at least 2 members or a "C" plan at least 10; otherwise it stays open
                         // (state 1). Example: a "C" plan going from 9 to 10 members closes the
                         // alert.
-                        if (tt1 == "F" && contar >= 2)
+                        if (tipoPlan == "F" && contar >= 2)
                             alerta.IdEstadoAlerta = 2;
                         else
                         {
-                            if (tt1 == "C" && contar >= 10)
+                            if (tipoPlan == "C" && contar >= 10)
                                 alerta.IdEstadoAlerta = 2;
                             else
                                 alerta.IdEstadoAlerta = 1;
@@ -537,7 +537,7 @@ namespace IXVINIA
             }
         }
 
-        private void BDireecion_Click(object sender, RoutedEventArgs e)
+        private void BDireccion_Click(object sender, RoutedEventArgs e)
         {
             VDireccion direccion = new VDireccion();
             // GlobalData.Direccion passes the address to and from the VDireccion dialog and is

@@ -46,10 +46,10 @@ namespace IXVINIA
             
             TextReader reader2 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Municipio.xml");
             XmlSerializer deserializer2 = new XmlSerializer(typeof(List<Municipio>));
-            List<Municipio> municipos = (List<Municipio>)deserializer2.Deserialize(reader2);
+            List<Municipio> municipios = (List<Municipio>)deserializer2.Deserialize(reader2);
             reader2.Close();
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
-            CMunicipio.ItemsSource = municipos;
+            CMunicipio.ItemsSource = municipios;
 
 
             TextReader reader3 = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\TipoCierre.xml");
@@ -135,7 +135,7 @@ namespace IXVINIA
                 IdMunicipio = ((Municipio)CMunicipio.SelectedValue).IdMunicipio,
                 CentroPoblado = LCentroPoblado.Text,
                 Asesoria = (CheckAsesoria.IsChecked == true ? 1 : 0),
-                Acompaniamiento = (CheckAcopanamiento.IsChecked == true ? 1 : 0),
+                Acompaniamiento = (CheckAcompanamiento.IsChecked == true ? 1 : 0),
                 Orientacion = (CheckOrientacion.IsChecked == true ? 1 : 0),
                 IdAlcances = ((Alcance)Cresumen1.SelectedValue).IdAlcances,
                 ObsSaludFisica = Convert.ToString(((Alcance)Cresumen2.SelectedValue).IdAlcances)

@@ -304,26 +304,26 @@ namespace IXVINIA
         {
             string fechadia = DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             string fnacimiento = DPickerFecNac.SelectedDate == null ? "" : DPickerFecNac.SelectedDate.Value.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
-            decimal Antiguedad, mes, dia;
+            decimal edad, mes, dia;
             if (fnacimiento != "")
             {
-                Antiguedad = Convert.ToDecimal(fechadia.Split('/')[2]) - Convert.ToDecimal(fnacimiento.Split('/')[2]);
+                edad = Convert.ToDecimal(fechadia.Split('/')[2]) - Convert.ToDecimal(fnacimiento.Split('/')[2]);
                 mes = Convert.ToDecimal(fechadia.Split('/')[1]) - Convert.ToDecimal(fnacimiento.Split('/')[1]);
                 dia = Convert.ToDecimal(fechadia.Split('/')[0]) - Convert.ToDecimal(fnacimiento.Split('/')[0]);
 
                 if (mes < 0)
-                    Antiguedad--;
+                    edad--;
                 if (mes == 0)
                     if (dia < 0)
-                        Antiguedad--;
+                        edad--;
 
                 // These checks only show a message and do not stop anything. RC expects an age
                 // under 6, TI an age under 18, and CC an age of 18 or more.
-                if (TipoId.Equals("RC") && Antiguedad >= 6)
+                if (TipoId.Equals("RC") && edad >= 6)
                     MessageBox.Show("El tipo de documento no concuerda con la edad de la persona: ");
-                if (TipoId.Equals("TI") && Antiguedad >= 18)
+                if (TipoId.Equals("TI") && edad >= 18)
                     MessageBox.Show("El tipo de documento no concuerda con la edad de la persona: ");
-                if (TipoId.Equals("CC") && Antiguedad < 18)
+                if (TipoId.Equals("CC") && edad < 18)
                     MessageBox.Show("El tipo de documento no concuerda con la edad de la persona: ");
             }
         }
@@ -332,7 +332,7 @@ namespace IXVINIA
         /// The address is passed both ways through GlobalData.Direccion. It is set before the modal
         /// dialog opens, read back after it closes, and then cleared.
         /// </summary>
-        private void BDireecion_Click(object sender, RoutedEventArgs e)
+        private void BDireccion_Click(object sender, RoutedEventArgs e)
         {
             VDireccion v = new VDireccion();
             GlobalData.Direccion = Direccion.Text;

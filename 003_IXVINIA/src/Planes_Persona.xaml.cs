@@ -252,8 +252,8 @@ namespace IXVINIA
         {
             if (DGPlanes.SelectedItem == null) return;
 
-            var selectedPerson = DGPlanes.SelectedItem as PlanAtencion;
-            if (selectedPerson != null)
+            var selectedPlan = DGPlanes.SelectedItem as PlanAtencion;
+            if (selectedPlan != null)
             {
                 TextReader readerPA = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\PlanAtencion.xml");
                 XmlSerializer serializerPA = new XmlSerializer(typeof(List<PlanAtencion>));
@@ -262,10 +262,10 @@ namespace IXVINIA
                 if (planesAtencion != null)
                 {
                     //Filtro las atenciones generadas en determinado plan
-                    DGAtenciones.ItemsSource = planesAtencion.Where(z => z.IdPlan == selectedPerson.IdPlan).ToList();
+                    DGAtenciones.ItemsSource = planesAtencion.Where(z => z.IdPlan == selectedPlan.IdPlan).ToList();
                     // Must be set before the closure filter below, which reads IPLan. Later
                     // session and closure windows also attach to this plan.
-                    IPLan = selectedPerson.IdPlan;
+                    IPLan = selectedPlan.IdPlan;
                     //Filtro el cierre generado en determinado plan
                     TextReader readerPF = new StreamReader(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\CierrePlan.xml");
                     XmlSerializer serializerPF = new XmlSerializer(typeof(List<CierrePlan>));

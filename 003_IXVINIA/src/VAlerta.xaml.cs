@@ -40,19 +40,19 @@ namespace IXVINIA
         {
             if (DAlerta.SelectedItem == null) return;
 
-            var selectedPerson = DAlerta.SelectedItem as Alerta;
-            if (selectedPerson != null)
+            var selectedAlert = DAlerta.SelectedItem as Alerta;
+            if (selectedAlert != null)
             {
-                var newChild = mainWindow.Container.Children;
-                UCPlanPersona plan = new UCPlanPersona(mainWindow, selectedPerson.IdPersona, 0, selectedPerson.UrlResolverProblema);
+                var children = mainWindow.Container.Children;
+                UCPlanPersona plan = new UCPlanPersona(mainWindow, selectedAlert.IdPersona, 0, selectedAlert.UrlResolverProblema);
                 // The title lookup requires exactly one matching entry in GlobalData.Personas. A
                 // duplicate throws, and no match throws when NumeroIdentidad is read.
                 MdiChild child = new MdiChild()
                 {
                     Content = plan,
-                    Title = "Planes psicosociales para " + selectedPerson.NCompleto + "(CC" + GlobalData.Personas.SingleOrDefault(z => z.IdPersona == selectedPerson.IdPersona).NumeroIdentidad + ")"
+                    Title = "Planes psicosociales para " + selectedAlert.NCompleto + "(CC" + GlobalData.Personas.SingleOrDefault(z => z.IdPersona == selectedAlert.IdPersona).NumeroIdentidad + ")"
                 };
-                newChild.Add(child);
+                children.Add(child);
 
                 // Closes after opening one child, so each alert window opens at most one plans
                 // view.

@@ -30,8 +30,8 @@ namespace IXVINIA.Control
             mainWindow = w;
 
             List<TipoIdentificacion> TIden = GlobalData.TipoIdentificacion;
-            CTidentificaicon.DisplayMemberPath = "NombreTipoId";
-            CTidentificaicon.ItemsSource = TIden;
+            CTidentificacion.DisplayMemberPath = "NombreTipoId";
+            CTidentificacion.ItemsSource = TIden;
 
             // Only these properties of Persona stay visible in the grid. OnAutoGeneratingColumn
             // collapses every other generated column. Names must match the property names exactly.
@@ -61,8 +61,8 @@ namespace IXVINIA.Control
             // With no type chosen, the empty string acts as a wildcard. Each text box works the
             // same way: an empty box matches everyone. A filled box needs an exact, case-sensitive
             // match.
-            if (CTidentificaicon.SelectedValue == null) selectedTypeId = "" ;
-            else selectedTypeId = ((TipoIdentificacion)CTidentificaicon.SelectedValue).IdTipoIdentificacion;
+            if (CTidentificacion.SelectedValue == null) selectedTypeId = "" ;
+            else selectedTypeId = ((TipoIdentificacion)CTidentificacion.SelectedValue).IdTipoIdentificacion;
 
             // inicio la busqueda en la coleccion
             personaLst = personaLst.Where(z =>
@@ -199,14 +199,14 @@ namespace IXVINIA.Control
             // selected row is not a Persona.
             if (selectedPerson != null && selectedPerson.IdPersona != 0)
             {
-                var personaLst =
+                var vinculos =
                GlobalData
                .PlanPersonas
                .Where(z =>
                       z.IdPersona == selectedPerson.IdPersona &&
                       z.IdPlan == IPLan).ToList();
-                if (personaLst != null)
-                    if (personaLst.Count != 0)
+                if (vinculos != null)
+                    if (vinculos.Count != 0)
                     {
                         MessageBoxResult mbr3 = MessageBox.Show("Esta persona ya se encuentra vinculada al plan", " Mensaje Informativo");
                     }
@@ -249,7 +249,7 @@ namespace IXVINIA.Control
                         XmlWSerializer.Serialize(XmlWTextWriter, GlobalData.PlanPersonas);
                         XmlWTextWriter.Close();          
                         
-                        string TipoArbol = GlobalData.Planes.SingleOrDefault(z => z.IdPlan == IPLan).TipoPlan;
+                        string TipoPlan = GlobalData.Planes.SingleOrDefault(z => z.IdPlan == IPLan).TipoPlan;
 
                         string urlPlan = "/Persona/PersonaPlan/" + IPLan;
 
@@ -257,7 +257,7 @@ namespace IXVINIA.Control
                        
                         // Alert type 2 goes with family plans ("F") and 3 with every other plan
                         // type. The later lookup depends on this mapping.
-                        if (TipoArbol.Equals("F"))
+                        if (TipoPlan.Equals("F"))
                         {
                             Tipoalerta = 2;
                         }
@@ -292,13 +292,13 @@ namespace IXVINIA.Control
                         decimal cantidad = GlobalData.PlanPersonas.Where(z => z.IdPlan == IPLan).Count();
                         if (alertaL != null)
                         {
-                            if ((TipoArbol == "F") && (cantidad >= 2))
+                            if ((TipoPlan == "F") && (cantidad >= 2))
                             {
                                 alertaL.IdEstadoAlerta = 2;
                             }
                             else
                             {
-                                if ((TipoArbol == "C") && (cantidad >= 10))
+                                if ((TipoPlan == "C") && (cantidad >= 10))
                                 {
                                     alertaL.IdEstadoAlerta = 2;
                                 }
@@ -327,7 +327,7 @@ namespace IXVINIA.Control
         }
 
 
-        private void Bcerrr_Click(object sender, RoutedEventArgs e)
+        private void BCerrar_Click(object sender, RoutedEventArgs e)
         {
             ((Window)(this.Parent)).Close();
         }
