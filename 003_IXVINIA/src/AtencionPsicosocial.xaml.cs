@@ -224,7 +224,7 @@ namespace IXVINIA
             textWriteraf.Close();
 
 
-            MessageBoxResult result =MessageBox.Show("Se creo la atención psicosocial ");
+            MessageBox.Show("Se creo la atención psicosocial ");
             this.Close();
         }
 

@@ -40,7 +40,7 @@ namespace IXVINIA
             else
             {
                 // With no matches, the grid keeps showing the previous results.
-                MessageBoxResult m = MessageBox.Show("La información no se encuentra registrada en el sistema. ");
+                MessageBox.Show("La información no se encuentra registrada en el sistema. ");
             }
         }
 

@@ -35,14 +35,10 @@ namespace IXVINIA
             decimal idPersona = 1;
             bool ban = true;
 
-            List<Persona> ListaPer = GlobalData.Personas;
-
             // The new id is one more than the largest existing IdPersona; First() throws if
             // GlobalData.Personas is empty, so at least one person must already be loaded.
             // Example: highest id 1042 gives 1043.
-            idPersona += ListaPer.OrderByDescending(z => z.IdPersona).First().IdPersona;
-
-            var ci = System.Globalization.CultureInfo.InvariantCulture;
+            idPersona += GlobalData.Personas.OrderByDescending(z => z.IdPersona).First().IdPersona;
 
             Persona p = new Persona();
             string msg = "";
@@ -179,7 +175,7 @@ namespace IXVINIA
 
                 catch (Exception)
                 {
-                    MessageBoxResult result = System.Windows.MessageBox.Show("Error.", " Mensaje de error.");
+                    System.Windows.MessageBox.Show("Error.", " Mensaje de error.");
                     // On a serialization error the method returns without closing writer, leaving
                     // Temp.xml open; Persona.xml is not written in that case.
                     return;
@@ -193,7 +189,7 @@ namespace IXVINIA
                 serializer2.Serialize(writer2, GlobalData.Personas);
                 writer2.Close();
 
-                MessageBoxResult result1 = System.Windows.MessageBox.Show("Persona creada con éxito.", " Información de la persona");
+                System.Windows.MessageBox.Show("Persona creada con éxito.", " Información de la persona");
 
                 if (this.IPLan == 0)
                 {
@@ -220,7 +216,7 @@ namespace IXVINIA
                     // access throws, with more than one SingleOrDefault throws.
                     a.IdUsuario = GlobalData.Usuarios.SingleOrDefault().IdUsuario;
                     a.FechaAlerta = DateTime.Today;
-                    GlobalData.Alertas.Add((Alerta)a);
+                    GlobalData.Alertas.Add(a);
                     var serializer3 = new System.Xml.Serialization.XmlSerializer(typeof(List<Alerta>));
                     TextWriter writer3 = new StreamWriter(SELDANIA.Util.GlobalData.CurrentDirectory + '\\' + SELDANIA.Util.GlobalData.DataDir + '\\' + "Alerta.xml", false, Encoding.UTF8);
                     serializer3.Serialize(writer3, GlobalData.Alertas);
@@ -253,12 +249,12 @@ namespace IXVINIA
                     pp.FechaRegistro = DateTime.Now;
                     pp.Persona = GlobalData.Personas.SingleOrDefault(z => z.IdPersona == pp.IdPersona);
                     pp.PlanAtencion = GlobalData.Planes.SingleOrDefault(z => z.IdPlan == pp.IdPlan);
-                    GlobalData.PlanPersonas.Add((PlanPersona)pp);
+                    GlobalData.PlanPersonas.Add(pp);
                     var serializer4 = new System.Xml.Serialization.XmlSerializer(typeof(List<PlanPersona>));
                     TextWriter writer4 = new StreamWriter(SELDANIA.Util.GlobalData.CurrentDirectory + '\\' + SELDANIA.Util.GlobalData.DataDir + '\\' + "PlanPersona.xml", false, Encoding.UTF8);
                     serializer4.Serialize(writer4, GlobalData.PlanPersonas);
                     writer4.Close();
-                    MessageBoxResult result2 = System.Windows.MessageBox.Show("Persona agregada al plan con éxito. ", " Mensaje Informativo");
+                    System.Windows.MessageBox.Show("Persona agregada al plan con éxito. ", " Mensaje Informativo");
                     string tipoPlan = GlobalData.Planes.SingleOrDefault(z => z.IdPlan == IPLan).TipoPlan;
 
                     string urlPlan = "/Persona/PersonaPlan/" + IPLan;
@@ -321,7 +317,7 @@ namespace IXVINIA
             {
                 // Substring drops the trailing comma of the last field name; msg is never empty
                 // here because ban is only false after appending to it.
-                MessageBoxResult result = System.Windows.MessageBox.Show("Por favor completa los campos obligatorios de :" + msg.Substring(0, msg.Length - 1), "Mensaje Informativo");
+                System.Windows.MessageBox.Show("Por favor completa los campos obligatorios de :" + msg.Substring(0, msg.Length - 1), "Mensaje Informativo");
             }
         }
 
@@ -333,13 +329,12 @@ namespace IXVINIA
         private void CDepartamento_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             CMunicipio.IsEnabled = true;
-            List<Municipio> LilstaMun = GlobalData.Municipios;
 
             // AddedItems[0] assumes a selection was added; clearing the selection would throw
             // here.
             decimal Ndep = ((Departamento)e.AddedItems[0]).IdDepartamento;
 
-            List<Municipio> ListaDepConsul = (LilstaMun.Where(z => z.IdDepartamento == Ndep)).ToList();
+            List<Municipio> ListaDepConsul = (GlobalData.Municipios.Where(z => z.IdDepartamento == Ndep)).ToList();
 
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
             CMunicipio.ItemsSource = ListaDepConsul;
@@ -351,37 +346,29 @@ namespace IXVINIA
             // The address field is prefilled from the shared GlobalData.Direccion value.
             TDireccion.Text = GlobalData.Direccion;
 
-            List<TipoIdentificacion> ListTipoid = GlobalData.TipoIdentificacion;
             TIdentificacion1.DisplayMemberPath = "NombreTipoId";
-            TIdentificacion1.ItemsSource = ListTipoid;
+            TIdentificacion1.ItemsSource = GlobalData.TipoIdentificacion;
 
-            List<SELDANIA.Model.Sexo> Listsexo = GlobalData.Sexoes;
             Sexo1.DisplayMemberPath = "Name";
-            Sexo1.ItemsSource = Listsexo;
+            Sexo1.ItemsSource = GlobalData.Sexoes;
 
-            List<SELDANIA.Model.Genero> Listgene = GlobalData.Generos;
             Genero.DisplayMemberPath = "Name";
-            Genero.ItemsSource = Listgene;
+            Genero.ItemsSource = GlobalData.Generos;
 
-            List<OSexual> Listor_sexual = GlobalData.OSexuales;
             Ori_sexual.DisplayMemberPath = "Name";
-            Ori_sexual.ItemsSource = Listor_sexual;
+            Ori_sexual.ItemsSource = GlobalData.OSexuales;
 
-            List<PEtnica> Listpe = GlobalData.Etnias;
             P_etnica.DisplayMemberPath = "Name";
-            P_etnica.ItemsSource = Listpe;
+            P_etnica.ItemsSource = GlobalData.Etnias;
 
-            List<Departamento> ListDep = GlobalData.Departamentos;
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
-            CDepartamento.ItemsSource = ListDep;
+            CDepartamento.ItemsSource = GlobalData.Departamentos;
 
-            List<Municipio> Lilstamun = GlobalData.Municipios;
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
-            CMunicipio.ItemsSource = Lilstamun;
+            CMunicipio.ItemsSource = GlobalData.Municipios;
 
-            List<XIEps> Listaeps = GlobalData.Epses;
             EPS.DisplayMemberPath = "NombreEPS";
-            EPS.ItemsSource = Listaeps;
+            EPS.ItemsSource = GlobalData.Epses;
 
             EPS.Visibility = System.Windows.Visibility.Hidden;
             LEPS.Visibility = System.Windows.Visibility.Hidden;
@@ -481,7 +468,7 @@ namespace IXVINIA
                 NIdentificacion1.IsEnabled = false;
                 if (IPLan == 0)
                 {
-                    MessageBoxResult rr = System.Windows.MessageBox.Show("No puede crear persona indocumentada, sin estar asociada a un plan.");
+                    System.Windows.MessageBox.Show("No puede crear persona indocumentada, sin estar asociada a un plan.");
                     this.Bguardar.Visibility = Visibility.Hidden;
                 }
                 else

@@ -195,7 +195,7 @@ namespace IXVINIA
             textWriterp.Close();
 
             // After the message, both the application's first window and this one are closed.
-            MessageBoxResult m = MessageBox.Show("Se realizo el cierre. ");
+            MessageBox.Show("Se realizo el cierre. ");
             Application.Current.Windows[0].Close();
             this.Close();
         }

@@ -52,7 +52,7 @@ namespace IXVINIA
             TextWriter textWriter = new StreamWriter(GlobalData.CurrentDirectory + "\\" + GlobalData.DataDir + "\\Usuario.xml");
             serializer.Serialize(textWriter, GlobalData.Usuarios);
 
-            MessageBoxResult m = MessageBox.Show("Se actualizó la contraseña de la cuenta");
+            MessageBox.Show("Se actualizó la contraseña de la cuenta");
             textWriter.Close();
             this.Close();
         }

@@ -32,36 +32,28 @@ namespace IXVINIA
             // The municipality list stays disabled until a department is selected. Selecting one
             // in CDepartamento_SelectionChanged enables it.
             CMunicipio.IsEnabled = false;
-            var list = GlobalData.TipoIdentificacion;
             TIdentificacion1.DisplayMemberPath = "NombreTipoId";
-            TIdentificacion1.ItemsSource = list;
+            TIdentificacion1.ItemsSource = GlobalData.TipoIdentificacion;
 
-            var list_sexo = GlobalData.Sexoes;
             Sexo1.DisplayMemberPath = "Name";
-            Sexo1.ItemsSource = list_sexo;
+            Sexo1.ItemsSource = GlobalData.Sexoes;
 
-            var list_gene = GlobalData.Generos;
             Genero.DisplayMemberPath = "Name";
-            Genero.ItemsSource = list_gene;
+            Genero.ItemsSource = GlobalData.Generos;
 
-            var list_o_sexual = GlobalData.OSexuales;
             Ori_sexual.DisplayMemberPath = "Name";
-            Ori_sexual.ItemsSource = list_o_sexual;
-            var list_p_etnia = GlobalData.Etnias;
+            Ori_sexual.ItemsSource = GlobalData.OSexuales;
             P_etnica.DisplayMemberPath = "Name";
-            P_etnica.ItemsSource = list_p_etnia;
+            P_etnica.ItemsSource = GlobalData.Etnias;
 
-            var list_departamento = GlobalData.Departamentos;
             CDepartamento.DisplayMemberPath = "NombreDepartamento";
-            CDepartamento.ItemsSource = list_departamento;
+            CDepartamento.ItemsSource = GlobalData.Departamentos;
 
-            var list_municipio = GlobalData.Municipios;
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
-            CMunicipio.ItemsSource = list_municipio;
+            CMunicipio.ItemsSource = GlobalData.Municipios;
 
-            var list_eps = GlobalData.Epses;
             EPS.DisplayMemberPath = "NombreEPS";
-            EPS.ItemsSource = list_eps;
+            EPS.ItemsSource = GlobalData.Epses;
 
             // The EPS field starts hidden. When the saved record is affiliated, setting
             // Afiliado_salud.IsChecked below raises Checked, which shows it again.
@@ -150,10 +142,9 @@ namespace IXVINIA
         private void CDepartamento_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             CMunicipio.IsEnabled = true;
-            var municipios = GlobalData.Municipios;
             // AddedItems holds the department just selected. Only its municipalities are offered.
             var iddep = ((Departamento)e.AddedItems[0]).IdDepartamento;
-            var lst = municipios.Where(z => z.IdDepartamento == iddep).ToList();
+            var lst = GlobalData.Municipios.Where(z => z.IdDepartamento == iddep).ToList();
 
             CMunicipio.DisplayMemberPath = "NombreMunicipio";
             CMunicipio.ItemsSource = lst;
@@ -163,7 +154,6 @@ namespace IXVINIA
             var p = GlobalData.Personas.SingleOrDefault(z => z.IdPersona == Ipersona);
 
             bool validar = true;
-            MessageBoxResult result;
             string datos = "";
             // A ComboBox reports empty Text when nothing is selected, so these checks catch combos
             // that were left unselected.
@@ -268,12 +258,12 @@ namespace IXVINIA
                 x.Serialize(writer, GlobalData.Personas);
                 writer.Close();
 
-                MessageBoxResult resultado = MessageBox.Show("Persona actualizada con éxito.", " Información de la persona");
+                MessageBox.Show("Persona actualizada con éxito.", " Información de la persona");
                 this.Close();
 
             }
             else
-                result = MessageBox.Show("Por favor completa los campos obligatorios de :" + datos.Substring(0, datos.Length - 1), "Mensaje Informativo");
+                MessageBox.Show("Por favor completa los campos obligatorios de :" + datos.Substring(0, datos.Length - 1), "Mensaje Informativo");
 
         }
 

@@ -221,7 +221,7 @@ namespace IXVINIA
             }
             else
             {
-                var result = MessageBox.Show("La información no se encuentra registrada en el sistema. ");
+                MessageBox.Show("La información no se encuentra registrada en el sistema. ");
             }
         }
 

@@ -26,11 +26,10 @@ namespace IXVINIA
 
             TdirAnterior.Text = GlobalData.Direccion;
             // A????den los datos para la direcci??n nueva 
-            List<Dircorta> listDircorta = GlobalData.Dircortas;
             // No SelectedValuePath is set, so SelectedValue is the bound item itself;
             // dirComplemento relies on this to cast it to Dircorta.
             CdirCorta.DisplayMemberPath = "NombreDireccion";
-            CdirCorta.ItemsSource = listDircorta;
+            CdirCorta.ItemsSource = GlobalData.Dircortas;
 
             // One list backs three combos; each ComboBox keeps its own selection, so picking in
             // one does not change the others.
@@ -51,13 +50,11 @@ namespace IXVINIA
             CPcardinales1.DisplayMemberPath = "Descripcion";
             CPcardinales1.ItemsSource = listPCardinales;
 
-            List<Bis> listBis = GlobalData.Biss;
             CBis.DisplayMemberPath = "Descripcion";
-            CBis.ItemsSource = listBis;
+            CBis.ItemsSource = GlobalData.Biss;
 
-            List<Direccion> listDirecciones = GlobalData.Direcciones;
             CDireccion.DisplayMemberPath = "Elemento";
-            CDireccion.ItemsSource = listDirecciones;
+            CDireccion.ItemsSource = GlobalData.Direcciones;
 
         
         }

@@ -29,9 +29,8 @@ namespace IXVINIA.Control
             IPLan = IdPlan;
             mainWindow = w;
 
-            List<TipoIdentificacion> TIden = GlobalData.TipoIdentificacion;
             CTidentificacion.DisplayMemberPath = "NombreTipoId";
-            CTidentificacion.ItemsSource = TIden;
+            CTidentificacion.ItemsSource = GlobalData.TipoIdentificacion;
 
             // Only these properties of Persona stay visible in the grid. OnAutoGeneratingColumn
             // collapses every other generated column. Names must match the property names exactly.
@@ -89,7 +88,7 @@ namespace IXVINIA.Control
             else
             {
                 // el documento de esa persona no se encuentra dento de la lista de personas
-                MessageBoxResult mbr = MessageBox.Show("La información no se encuentra registrada en el sistema. ");
+                MessageBox.Show("La información no se encuentra registrada en el sistema. ");
             }
         }
 
@@ -208,7 +207,7 @@ namespace IXVINIA.Control
                 if (vinculos != null)
                     if (vinculos.Count != 0)
                     {
-                        MessageBoxResult mbr3 = MessageBox.Show("Esta persona ya se encuentra vinculada al plan", " Mensaje Informativo");
+                        MessageBox.Show("Esta persona ya se encuentra vinculada al plan", " Mensaje Informativo");
                     }
                     else
                     {
@@ -319,7 +318,7 @@ namespace IXVINIA.Control
                             XmlWTextWriter1.Close();
                         }
 
-                        MessageBoxResult mbr31 = MessageBox.Show("Se agregó la persona al plan. ");
+                        MessageBox.Show("Se agregó la persona al plan. ");
 
                         ((Window)(this.Parent)).Close();
                     }
