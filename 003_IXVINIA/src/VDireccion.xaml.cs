@@ -8,7 +8,7 @@ using System.Windows.Controls;
 namespace IXVINIA
 {
     /// <summary>
-    /// L??gica de interacci??n para VDireccion.xaml
+    /// Lógica de interacción para VDireccion.xaml
     /// </summary>
     public partial class VDireccion : Window
     {
@@ -17,7 +17,7 @@ namespace IXVINIA
             InitializeComponent();
         }
 
-        // Complementos agregados a la direcci??n
+        // Complementos agregados a la dirección
         private string agregarDir;
 
         void Window_Loaded(object sender, RoutedEventArgs e)
@@ -25,7 +25,7 @@ namespace IXVINIA
             // Se carga la direccion antereior
 
             TdirAnterior.Text = GlobalData.Direccion;
-            // A????den los datos para la direcci??n nueva 
+            // Añaden los datos para la dirección nueva 
             // No SelectedValuePath is set, so SelectedValue is the bound item itself;
             // dirComplemento relies on this to cast it to Dircorta.
             CdirCorta.DisplayMemberPath = "NombreDireccion";
